@@ -124,7 +124,7 @@ public static class Play
                 Frame(at.x, at.y, false);
                 Input.spaceHeld = false;
                 break;
-            case "wait" when read && n.Length == 1 && n[0] >= 0 && n[0] == (int)n[0]:
+            case "wait" when read && n.Length == 1:
                 for (int i = 0; i < n[0]; i++) Frame(at.x, at.y, false);
                 break;
             case "next" when n.Length == 0:
