@@ -9,7 +9,7 @@ public class ConetktLodik : MonoBehaviour
 
     public void Update()
     {
-        VigerPosishen = ConekTo.position;
+        if (ConekTo != null) { VigerPosishen = ConekTo.position; }
 
         // Four points make a bent wire: up from this end, across at half a unit above the target,
         // then down.

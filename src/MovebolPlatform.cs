@@ -12,9 +12,7 @@ public class MovebolPlatform : MonoBehaviour
     }
     private void Update()
     {
-        // The step uses distance to the final position, so moving back starts slowly near the end
-        // and speeds up as it leaves.
-        if (input.input == 0) { transform.position = Vector3.Lerp(transform.position, OridenalPosishen, Vector3.Distance(transform.position, FinelPosishen) * Sped * Time.deltaTime); }
+        if (input.input == 0) { transform.position = Vector3.Lerp(transform.position, OridenalPosishen, Vector3.Distance(transform.position, OridenalPosishen) * Sped * Time.deltaTime); }
         else { transform.position = Vector3.Lerp(transform.position, FinelPosishen, Vector3.Distance(transform.position, FinelPosishen) * Sped * Time.deltaTime); }
 
             GetComponent<SpriteRenderer>().color = Color.Lerp(Color.red, Color.green, input.input);

@@ -92,6 +92,10 @@ public class Jobs
         Assert.Equal(4, wire.positionCount);
         Assert.Equal(new Vector3(-8, -5.5f, 0), wire.GetPosition(1));
         Assert.Equal(At("Power.out"), wire.GetPosition(3));
+        Get<ConetktLodik>("Power").ConekTo = null;
+        Get<ConetktLodik>("Power").Valu = 0;
+        Play.Do("wait 1");
+        Assert.Equal(Color.red, ColorOf("Power"));
     }
 
     [Fact]
@@ -115,6 +119,8 @@ public class Jobs
         Assert.True(Vector3.Distance(At("Platform"), new Vector3(6, -5, 0)) < 0.05f);
         Assert.Equal(Color.green, ColorOf("Platform"));
         Play.Do("drag -6 -6 5 0");
+        Play.Do("wait 10");
+        Assert.True(Vector3.Distance(At("Platform"), new Vector3(4, -5, 0)) < 1);
         Play.Do("wait 300");
         Assert.True(Vector3.Distance(At("Platform"), new Vector3(4, -5, 0)) < 0.05f);
         Assert.Equal(Color.red, ColorOf("Platform"));
