@@ -26,12 +26,12 @@ public class Otput : WigerConekt
             VigerPosishen = Camera.main.ScreenToWorldPoint(Input.mousePosition) - new Vector3(0, 0, Camera.main.transform.position.z);
             for (int i = 0; i < Inputs.Count; i++)
             {
-                float WalueTosae = Vector3.Distance(Inputs[i].position, VigerPosishen);
+                float distance = Vector3.Distance(Inputs[i].position, VigerPosishen);
                 // Snaps only to inputs within half a unit of the cursor; among those, the nearest
                 // wins.
-                if (WalueTosae < 0.5f)
+                if (distance < 0.5f)
                 {
-                    if (ConekTo == null || WalueTosae < Vector3.Distance(ConekTo.position, VigerPosishen))
+                    if (ConekTo == null || distance < Vector3.Distance(ConekTo.position, VigerPosishen))
                     {
                         // Releases the old input so it drops back to 0 on its next frame.
                         if (ConekTo != null) { ConekTo.GetComponent<InputGate>().IsConekted = false; }
