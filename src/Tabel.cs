@@ -37,12 +37,10 @@ public class Tabel : MonoBehaviour
                 }
                 if (Test > -1)
                 {
-                    char[] ar = InputTest[Test].ToCharArray();
+                    char[] inputRow = InputTest[Test].ToCharArray();
                     for (int i = 0; i < Inputs.Count; i++)
                     {
-                        {
-                            Inputs[i].Valu = int.Parse(ar[i].ToString());
-                        }
+                        Inputs[i].Valu = int.Parse(inputRow[i].ToString());
                     }
 
                 }
