@@ -1,5 +1,5 @@
-// The start: does the engine's part of loading the levels, built in code as a scene would hold
-// them, and feeds the player's mouse and keyboard from typed commands, one a line.
+// The game's entry point: does the engine's part of loading the levels, built in code as a scene
+// would hold them, and feeds the player's mouse and keyboard from typed commands, one a line.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

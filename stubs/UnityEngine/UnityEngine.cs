@@ -46,7 +46,7 @@ namespace UnityEngine
 
     public enum KeyCode { Space }
 
-    // The start and the tests hold the button and the key and set the cursor; a press or release
+    // play/ and the tests hold the button and the key and set the cursor; a press or release
     // is seen only in the frame it happens.
     public static class Input
     {

@@ -2,10 +2,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// One test a job of shared/JOBS.md, played on the start's scene 0 through its typed commands.
-public class Jobs
+// One test for each part of the game, played on scene 0 of play/ through its typed commands.
+public class GameTests
 {
-    public Jobs()
+    public GameTests()
     {
         Play.Load();
         Play.Do("wait 1");
